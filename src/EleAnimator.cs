@@ -69,7 +69,7 @@ public class EleAnimator : MonoBehaviour
             ElephantAnim.CrossFade("TuskComboAttack");
             Invoke("ShowBloodScreen", 1f);
 
-            Invoke("TuskComboAttack", 2f);
+            Invoke("Attack", 2f);
         }
     }
 	void ShowBloodScreen()
@@ -93,7 +93,7 @@ public class EleAnimator : MonoBehaviour
 		GetComponent<NavigationScript>().enabled = false;
         ElephantAnim.CrossFade("death");
         GetComponent<NavMeshAgent>().speed = 0;
-        CancelInvoke("TuskComboAttack");
+        CancelInvoke("Attack");
 
         onceFlag = false;
 		GuiManager.instance.monstersKilled++;

@@ -49,7 +49,7 @@ public class NavigationScript : MonoBehaviour
             {
                 LookAtPlayer();
                 this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
-                this.gameObject.GetComponent<BullAnimator>().Attack();
+                this.gameObject.SendMessage("Attack");
                 // Speed 0 holds the agent in place while the attack plays.
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 0f;
                 onceFlagAttack = false;
@@ -60,7 +60,7 @@ public class NavigationScript : MonoBehaviour
             else if (distance <= 25 && distance >= 6 && onceFlagRun == true)
             {
                 this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
-                this.gameObject.GetComponent<BullAnimator>().Run();
+                this.gameObject.SendMessage("Run");
 
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 5f;
                 onceFlagRun = false;
@@ -83,7 +83,7 @@ public class NavigationScript : MonoBehaviour
             {
                 LookAtPlayer();
                 this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
-                this.gameObject.GetComponent<BullAnimator>().Attack();
+                this.gameObject.SendMessage("Attack");
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 0f;
                 onceFlagAttack = false;
                 onceFlagRun = true;
@@ -93,7 +93,7 @@ public class NavigationScript : MonoBehaviour
             else if (distance <= 25 && distance >= 6 && onceFlagRun == true)
             {
                 this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
-                this.gameObject.GetComponent<BullAnimator>().Run();
+                this.gameObject.SendMessage("Run");
 
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 5f;
                 onceFlagRun = false;
@@ -116,7 +116,7 @@ public class NavigationScript : MonoBehaviour
             if (distance <= 5 && onceFlagAttack == true)
             {
                 LookAtPlayer();
-                this.gameObject.GetComponent<BullAnimator>().Attack();
+                this.gameObject.SendMessage("Attack");
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 0f;
                 onceFlagAttack = false;
                 onceFlagRun = true;
@@ -124,7 +124,7 @@ public class NavigationScript : MonoBehaviour
             }
             else if (distance <= 25 && distance >= 6 && onceFlagRun == true)
             {
-                this.gameObject.GetComponent<BullAnimator>().Run();
+                this.gameObject.SendMessage("Run");
 
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 5f;
                 onceFlagRun = false;
@@ -133,7 +133,7 @@ public class NavigationScript : MonoBehaviour
             }
             else if (distance > 25 && onceFlagWalk == true)
             {
-                this.gameObject.GetComponent<BullAnimator>().Walk();
+                this.gameObject.SendMessage("Walk");
                 this.gameObject.GetComponent<NavMeshAgent>().speed = 3.5f;
                 onceFlagWalk = false;
                 onceFlagRun = true;
