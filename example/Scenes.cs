@@ -187,14 +187,14 @@ public static class Scenes
         var spawner = Add<OrcGenerator>("spawner");
         spawner.orcsPoll = new[] { Animal<BullAnimator>("bull", 100), Animal<HenAnimator>("hen", 50), Animal<Croc_Animator>("croc", 100), Animal<EleAnimator>("ele", 150) };
         spawner.orcsPoll[3].AddComponent<Health_Manager>().HealthValue = 100;
-        spawner.genetationPoint = new[] { Obj("spawn1", null, -6, 0, 20).transform, Obj("spawn2", null, 6, 0, 20).transform };
+        spawner.genetationPoint = new[] { Obj("spawn1", null, -6, 0, 20).transform, Obj("spawn2", null, -2, 0, 22).transform };
         spawner.regenerationTime = 6;
         spawner.generateLimit = 10;
 
         var gateObj = Obj("gate", null, 0, 1, 12);
         Box(gateObj, 30, 3, 1, true);
         var gate = Add<GateHealth>(gateObj);
-        gate.gateHealthValue = 100;
+        gate.gateHealthValue = 30;
         gate.gateObj = Add<Rigidbody>(gateObj);
         gate.gateObj.useGravity = false;
         gate.gateObj.isKinematic = true;
@@ -204,7 +204,7 @@ public static class Scenes
         Add<AudioSource>(gate.syrenWarning).clip = Clip("siren");
         spawner.orcTargetPoints = new[] { gateObj };
 
-        var drumObj = Obj("drum", null, 15, 0.5f, 15);
+        var drumObj = Obj("drum", null, 8, 0.5f, 20);
         Box(drumObj, 1, 1, 1);
         Add<Rigidbody>(drumObj).useGravity = false;
         drumObj.GetComponent<Rigidbody>().isKinematic = true;
@@ -215,7 +215,7 @@ public static class Scenes
         var camp = Obj("camp", null, 0, 0.5f, 6);
         for (int i = 0; i < 5; i++)
         {
-            soldiers[i] = Obj("soldier" + (i + 1), null, 16 + i, 0.5f, 18);
+            soldiers[i] = Obj("soldier" + (i + 1), null, 10 + i, 0.5f, 23);
             Box(soldiers[i], 1, 2, 1);
             Add<Animation>(soldiers[i]);
             Add<DamageManager>(soldiers[i]).hp = 50;
@@ -239,7 +239,7 @@ public static class Scenes
 
         var laser = Add<LaserBeam>("laser");
         laser.lineMaterial = new Material { name = "laserMaterial" };
-        laser.endPoint = Obj("laserend", null, 504, 249, 50);
+        laser.endPoint = Obj("laserend", null, 566.3f, 249.2f, 50);
         var shake = Add<CameraShake>("shake");
         shake.shakeDuration = 1;
         Add<TextSlide>("credits").textDescription = Add<Text>("creditstext", hud);

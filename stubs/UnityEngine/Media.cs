@@ -41,13 +41,13 @@ namespace UnityEngine
     /// <summary>A clip plays from Play until Stop; a disabled source plays nothing.</summary>
     public class AudioSource : Behaviour
     {
-        bool started;
+        bool playing;
         public AudioClip clip;
         public bool loop;
         public AudioClip lastOneShot;
-        public bool isPlaying { get { return started && enabled && gameObject.activeInHierarchy; } }
-        public void Play() { started = enabled; }
-        public void Stop() { started = false; }
+        public bool isPlaying { get { return playing && enabled && gameObject.activeInHierarchy; } }
+        public void Play() { playing = enabled; }
+        public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip) { if (enabled) lastOneShot = clip; }
     }
 

@@ -10,22 +10,17 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         const string file = "PlayerPrefs.txt";
-        static Dictionary<string, int> values;
 
-        static Dictionary<string, int> Values
+        /// <summary>Read from the file on each call, so a restart sees what was saved.</summary>
+        static Dictionary<string, int> Values()
         {
-            get
-            {
-                if (values == null)
-                    values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
-                return values;
-            }
+            return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
         }
 
-        public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { Values[key] = value; Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
-        public static void Save() { File.WriteAllLines(file, Values.Select(p => p.Key + "=" + p.Value)); }
+        static void Write(Dictionary<string, int> values) { File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value)); }
+        public static int GetInt(string key, int defaultValue = 0) { return Values().TryGetValue(key, out var v) ? v : defaultValue; }
+        public static void SetInt(string key, int value) { var v = Values(); v[key] = value; Write(v); }
+        public static void DeleteAll() { Write(new Dictionary<string, int>()); }
     }
 
     public static class Debug
