@@ -13,6 +13,7 @@ public static class Host
         Scenes.Register();
         Engine.Reset();
         Engine.Load(0);
+        Engine.Frame();
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -54,7 +55,7 @@ public static class Host
     public static string Screen()
     {
         var live = Engine.Objects.Where(g => g.activeInHierarchy).ToList();
-        var s = "scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "\npanels";
+        var s = "scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "\nview " + Camera.main?.fieldOfView + "\npanels";
         foreach (var name in Scenes.panelNames.Concat(new[] { "gatebroken" }))
             if (live.Any(g => g.name == name)) s += " " + name;
         foreach (var t in live.Select(g => g.GetComponent<Text>()).Where(t => t && t.text != ""))
