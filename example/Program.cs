@@ -71,6 +71,10 @@ public static class Host
     {
         Start();
         string line;
-        while (!Application.quitRequested && (line = Console.ReadLine()) != null) Do(line);
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            try { Do(line); }
+            catch (Exception e) { Console.WriteLine("bad command '" + line + "': " + e.Message); }
+        }
     }
 }

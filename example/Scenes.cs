@@ -210,7 +210,7 @@ public static class Scenes
         drumObj.GetComponent<Rigidbody>().isKinematic = true;
         var drum = Add<OilDrum>(drumObj);
         drum.drumStrength = 100;
-        drum.fireParticles = Obj("drumfire", drumObj);
+        drum.fireParticles = Add<oilDrumBlast>("drumfire", drumObj).gameObject;
         var soldiers = new GameObject[5];
         var camp = Obj("camp", null, 0, 0.5f, 6);
         for (int i = 0; i < 5; i++)

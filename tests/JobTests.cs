@@ -381,7 +381,7 @@ public class JobTests : Play
         Do("gui OnAboutUs");
         Assert.Contains("screen_view screen_name=aboutus", Printed());
         Enter();
-        Assert.Single(Engine.Objects.Where(g => g.tag == "analytics"));
+        Assert.Single(Engine.Objects, g => g.tag == "analytics");
         Assert.Same(analytics, GameObject.FindGameObjectWithTag("analytics"));
         Assert.Contains("screen_view screen_name=gameplay", Printed());
     }

@@ -123,12 +123,6 @@ namespace UnityEngine
         static void Kill(Object obj)
         {
             if (!obj) return;
-            if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-                return;
-            }
             var go = (GameObject)obj;
             go.transform.SetParent(null, false);
             foreach (var g in Tree(go).ToList())

@@ -15,9 +15,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class Collision
@@ -88,7 +86,7 @@ namespace UnityEngine
                 best = near;
                 var n = new float[3];
                 n[axis] = -Math.Sign(Get(ray.direction, axis));
-                hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near, normal = new Vector3(n[0], n[1], n[2]) };
+                hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * near, normal = new Vector3(n[0], n[1], n[2]) };
             }
             return hit.collider != null;
         }

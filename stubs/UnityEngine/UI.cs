@@ -49,9 +49,8 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         public static EventSystem current { get; private set; }
-        public GameObject selected;
         void OnEnable() { current = this; }
-        public void SetSelectedGameObject(GameObject go) { selected = go; }
+        public void SetSelectedGameObject(GameObject go) { }
     }
 
     public class PointerEventData
