@@ -242,12 +242,13 @@ public static class Scenes
         laser.endPoint = Obj("laserend", null, 566.3f, 249.2f, 50);
         var shake = Add<CameraShake>("shake");
         shake.shakeDuration = 1;
-        Add<TextSlide>("credits").textDescription = Add<Text>("creditstext", hud);
-        Engine.Find("credits").GetComponent<TextSlide>().movementSpeed = 0.5f;
-        Add<AnimatorSpeed>("bird").speedValue = 0.5f;
-        Engine.Find("bird").AddComponent<Animator>();
+        var slide = Add<TextSlide>("credits");
+        slide.textDescription = Add<Text>("creditstext", hud);
+        slide.movementSpeed = 0.5f;
+        Add<AnimatorSpeed>(Add<Animator>("bird").gameObject).speedValue = 0.5f;
         Add<testRay2d>("ray2d");
-        Add<BoxCollider2D>("button2d").transform.position = new Vector3(100, 100, 0);
-        Engine.Find("button2d").GetComponent<BoxCollider2D>().size = new Vector2(50, 50);
+        var button = Add<BoxCollider2D>("button2d");
+        button.transform.position = new Vector3(100, 100, 0);
+        button.size = new Vector2(50, 50);
     }
 }
