@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Pending> invokes = new List<Pending>();
         static readonly List<Routine> routines = new List<Routine>();
-        static readonly List<Pending> doomed = new List<Pending>();
+        static readonly List<(Object target, double at)> doomed = new List<(Object, double)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool loading;
         internal static double now;
@@ -26,7 +26,7 @@ namespace UnityEngine
 
         internal class Pending
         {
-            public MonoBehaviour owner; public Object target; public string method; public double at;
+            public MonoBehaviour owner; public string method; public double at;
             public Pending(MonoBehaviour owner, string method, float delay) { this.owner = owner; this.method = method; at = now + delay; }
         }
         class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; public int frame; }
@@ -117,7 +117,7 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float t)
         {
-            doomed.Add(new Pending(null, null, t) { target = obj });
+            doomed.Add((obj, now + t));
         }
 
         static void Kill(Object obj)

@@ -75,12 +75,9 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool self = true, prefab, kept;
 
-        public GameObject(string name = "GameObject")
+        public GameObject(string name = "GameObject") : this(false)
         {
             this.name = name;
-            transform = new Transform();
-            transform.gameObject = this;
-            components.Add(transform);
             Engine.objects.Add(this);
         }
 

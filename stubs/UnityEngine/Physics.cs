@@ -56,17 +56,12 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Colliders()
-        {
-            return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().ToList();
-        }
-
         /// <summary>The nearest solid collider along the ray; triggers are not hit.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             hit = default(RaycastHit);
             float best = maxDistance;
-            foreach (var c in Colliders().Where(c => !c.isTrigger))
+            foreach (var c in Object.FindObjectsOfType<Collider>().Where(c => !c.isTrigger))
             {
                 c.Bounds(out var min, out var max);
                 float near = 0, far = float.MaxValue;
@@ -97,16 +92,16 @@ namespace UnityEngine
         /// OnCollisionEnter on the first step of a solid contact.</summary>
         internal static void Step()
         {
-            foreach (var rb in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody>())
                 if (rb.useGravity && !rb.isKinematic)
                 {
                     rb.velocity.y -= 9.81f * 0.02f;
                     rb.transform.position += rb.velocity * 0.02f;
                 }
-            var cols = Colliders();
+            var cols = Object.FindObjectsOfType<Collider>();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < cols.Count; i++)
-                for (int j = i + 1; j < cols.Count; j++)
+            for (int i = 0; i < cols.Length; i++)
+                for (int j = i + 1; j < cols.Length; j++)
                 {
                     Collider a = cols[i], b = cols[j];
                     if (a.gameObject == b.gameObject || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
@@ -150,7 +145,7 @@ namespace UnityEngine
         {
             Collider2D best = null;
             float bestDistance = float.MaxValue;
-            foreach (var c in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<BoxCollider2D>())
+            foreach (var c in Object.FindObjectsOfType<BoxCollider2D>())
             {
                 var p = c.transform.position;
                 var s = c.transform.lossyScale;
