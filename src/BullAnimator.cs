@@ -32,7 +32,7 @@ public class BullAnimator : MonoBehaviour {
         if (!isDead)
         {
             BullAnim.CrossFade("run");
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
 	}
 	public void Walk()
@@ -40,7 +40,7 @@ public class BullAnimator : MonoBehaviour {
         if (!isDead)
         {
             BullAnim.CrossFade("hop");
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
 	}
 	public void Attack()
@@ -79,7 +79,7 @@ public class BullAnimator : MonoBehaviour {
 		GetComponent<NavigationScript>().enabled=false;
 		BullAnim.CrossFade("death");
 		GetComponent<NavMeshAgent>().speed=0;
-		CancelInvoke("Attack");
+		CancelInvoke();
 
 		onceFlag=false;
         GuiManager.instance.monstersKilled++;
@@ -92,7 +92,7 @@ public class BullAnimator : MonoBehaviour {
         if (!isDead)
         {
             BullAnim.CrossFade("idle1");
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
     }
     public void idle2()
@@ -100,7 +100,7 @@ public class BullAnimator : MonoBehaviour {
         if (!isDead)
         {
             BullAnim.CrossFade("idle2");
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
     }
 }

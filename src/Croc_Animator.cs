@@ -35,6 +35,7 @@ public class Croc_Animator : MonoBehaviour
         if (!isDead)
         {
             CrocAnim.CrossFade("run");
+            CancelInvoke();
 
         }
     }
@@ -44,6 +45,7 @@ public class Croc_Animator : MonoBehaviour
         if (!isDead)
         {
             CrocAnim.CrossFade("walk");
+            CancelInvoke();
 
         }
 
@@ -55,11 +57,12 @@ public class Croc_Animator : MonoBehaviour
 
         {
             CrocAnim.CrossFade("swim");
+            CancelInvoke();
         }
     }
     /// <summary>
     /// Calls itself again every 1 second, so bites and hits come twice as often as the hen's
-    /// 2-second loop. Run, Walk and Idle never cancel it; only Death does.
+    /// 2-second loop. Run, Walk, Idle and Death cancel it.
     /// </summary>
     public void Attack()
     {
@@ -100,7 +103,7 @@ public class Croc_Animator : MonoBehaviour
         GetComponent<NavigationScript>().enabled = false;
         CrocAnim.CrossFade("death");
         GetComponent<NavMeshAgent>().speed = 0;
-        CancelInvoke("Attack");
+        CancelInvoke();
 
         onceFlag = false;
         GuiManager.instance.monstersKilled++;

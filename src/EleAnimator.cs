@@ -33,6 +33,7 @@ public class EleAnimator : MonoBehaviour
     {
 		if (!isDead) {
 			ElephantAnim.CrossFade ("amble");
+			CancelInvoke();
 
 		}
     }
@@ -42,6 +43,7 @@ public class EleAnimator : MonoBehaviour
 		if (!isDead)
         {
             ElephantAnim.CrossFade("walk");
+            CancelInvoke();
 
         }
 
@@ -53,6 +55,7 @@ public class EleAnimator : MonoBehaviour
 
         {
             ElephantAnim.CrossFade("idleLookAround");
+            CancelInvoke();
         }
     }
     /// <summary>
@@ -93,7 +96,7 @@ public class EleAnimator : MonoBehaviour
 		GetComponent<NavigationScript>().enabled = false;
         ElephantAnim.CrossFade("death");
         GetComponent<NavMeshAgent>().speed = 0;
-        CancelInvoke("Attack");
+        CancelInvoke();
 
         onceFlag = false;
 		GuiManager.instance.monstersKilled++;

@@ -48,7 +48,7 @@ public class GateHealth : MonoBehaviour {
 				}
 			}
 
-			else
+			else if (!isGameOver)
 			{
 				// A solid, non-kinematic body with gravity lets the gate fall. Explosions start 3
 				// s later and the game-over panel appears at 7 s.

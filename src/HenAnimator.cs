@@ -22,7 +22,7 @@ public class HenAnimator : MonoBehaviour
         if (!isDead)
         {
             BullAnim.CrossFade("Run");
-            CancelInvoke("Attack");
+            CancelInvoke();
 
         }
     }
@@ -32,26 +32,26 @@ public class HenAnimator : MonoBehaviour
         if (!isDead)
         {
             BullAnim.CrossFade("hen.rig|hen.walk");
-            CancelInvoke("Attack");
+            CancelInvoke();
 
         }
 
     }
     public void Idle()
     {
-        int randomIdle = Random.Range(1, 2);
+        int randomIdle = Random.Range(1, 3);
         if (randomIdle == 1)
         {
             BullAnim.CrossFade("loop Idle");
 
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
 
         else
         {
             BullAnim.CrossFade("Fight Idle");
 
-            CancelInvoke("Attack");
+            CancelInvoke();
         }
     }
     /// <summary>
@@ -96,7 +96,7 @@ public class HenAnimator : MonoBehaviour
         GetComponent<NavigationScript>().enabled = false;
         BullAnim.CrossFade("Death");
         GetComponent<NavMeshAgent>().speed = 0;
-        CancelInvoke("Attack");
+        CancelInvoke();
 
         onceFlag = false;
 

@@ -67,6 +67,8 @@ public class NavigationScript : MonoBehaviour
                 onceFlagAttack = true;
                 onceFlagWalk = true;
             }
+            else if (distance <= 25 && distance >= 6)
+                this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
             else if (distance > 25 && onceFlagWalk == true)
             {
                 // The idle bands never clear onceFlagWalk, so this idle call repeats every frame
@@ -100,6 +102,8 @@ public class NavigationScript : MonoBehaviour
                 onceFlagAttack = true;
                 onceFlagWalk = true;
             }
+            else if (distance <= 25 && distance >= 6)
+                this.gameObject.GetComponent<NavMeshAgent>().SetDestination(target.transform.position);
             else if (distance > 25 && onceFlagWalk == true)
             {
                 this.gameObject.GetComponent<BullAnimator>().idle2();

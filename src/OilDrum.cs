@@ -56,19 +56,19 @@ public class OilDrum : MonoBehaviour {
             fireParticles.SetActive(true);
             onceFlag = false;
             // Enemy1 and Enemy2 are killed outright, while the other three start their paths.
-            Enemy1.gameObject.GetComponent<DamageManager>().hp = 0;
-            Enemy2.gameObject.GetComponent<DamageManager>().hp = 0;
-            Enemy3.gameObject.GetComponent<FollowPath>().enabled = true;
-            Enemy4.gameObject.GetComponent<FollowPath>().enabled = true;
-            Enemy5.gameObject.GetComponent<FollowPath>().enabled = true;
+            if (Enemy1) Enemy1.gameObject.GetComponent<DamageManager>().hp = 0;
+            if (Enemy2) Enemy2.gameObject.GetComponent<DamageManager>().hp = 0;
+            if (Enemy3) Enemy3.gameObject.GetComponent<FollowPath>().enabled = true;
+            if (Enemy4) Enemy4.gameObject.GetComponent<FollowPath>().enabled = true;
+            if (Enemy5) Enemy5.gameObject.GetComponent<FollowPath>().enabled = true;
             SoundManager.instance.SoundAudioSource.Play();
         }
 	}
 
     public void EnemyKilledFirst()
     {
-        // A destroyed Unity object tests false, so an Enemy1 or Enemy2 that has already been
-        // removed is skipped.
+        // A destroyed Unity object tests false, so an enemy that has already been removed is
+        // skipped.
         if (Enemy1)
         {
             Enemy1.gameObject.GetComponent<FollowPath>().enabled = true;
@@ -81,8 +81,8 @@ public class OilDrum : MonoBehaviour {
         }
 
 
-        Enemy3.gameObject.GetComponent<FollowPath>().enabled = true;
-        Enemy4.gameObject.GetComponent<FollowPath>().enabled = true;
-        Enemy5.gameObject.GetComponent<FollowPath>().enabled = true;
+        if (Enemy3) Enemy3.gameObject.GetComponent<FollowPath>().enabled = true;
+        if (Enemy4) Enemy4.gameObject.GetComponent<FollowPath>().enabled = true;
+        if (Enemy5) Enemy5.gameObject.GetComponent<FollowPath>().enabled = true;
     }
 }

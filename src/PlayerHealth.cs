@@ -41,15 +41,13 @@ public class PlayerHealth : MonoBehaviour {
 	void Update ()
 	{
 		// The bar eases from maximum to minimum over 2 s (0.5 per second) on a 0–100 scale, then
-		// the two values swap.
+		// stays at minimum.
 		healthIndicator.fillAmount = Mathf.Lerp(maximum, minimum, t)/100;
 		t += 0.5f * Time.deltaTime;
 
 		if (t > 1f)
 		{
-			float temp = maximum;
 			maximum = minimum;
-			minimum = temp;
 			t = 0;
 		}
 	}

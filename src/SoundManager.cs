@@ -96,7 +96,7 @@ public class SoundManager : MonoBehaviour {
         {
             PlayerAudioSource.Play();
         }
-        else
+        else if (value != 1)
         {
             PlayerAudioSource.Stop();
         }

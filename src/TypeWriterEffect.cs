@@ -30,7 +30,7 @@ public class TypeWriterEffect : MonoBehaviour {
             textComponent.text += letter;
             if(typeSound != null)
             {
-                if(letter.GetHashCode() != 32)
+                if(letter != ' ')
                 {
                     audio.PlayOneShot(typeSound);
                 }

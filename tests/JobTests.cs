@@ -99,7 +99,7 @@ public class JobTests : Play
         ToGamePlay();
         Do("gui Walk");
         Assert.Equal(1f, Obj("player").transform.position.z, 3);
-        Do("gui Run");
+        Do("gui Run", "gui Run");
         Assert.True(Get<AudioSource>("running").isPlaying);
         Do("gui Walk");
         Assert.Equal(3.7f, Obj("player").transform.position.z, 3);
@@ -160,6 +160,17 @@ public class JobTests : Play
         Get<NavigationScript>("test0").idle1 = true;
         Do("move test0 15 0 0", "move test0 60 0 0");
         Assert.Equal("idle1", Get<Animation>("test0").playing);
+        Do("move test0 15 0 0", "move player 0 0 -8", "wait 4");
+        Assert.Equal("littleMove", Get<Animation>("test0").playing);
+
+        // A hit still on its way is dropped when the animal dies or the player gets away.
+        ToGamePlay();
+        foreach (var a in Animals()) Do("move " + a.name + " 0 0 300");
+        pool = Get<OrcGenerator>("spawner").orcsPoll;
+        for (int i = 0; i < 4; i++)
+            Object.Instantiate(pool[i], new Vector3(2 * i - 3, 0, 3), Quaternion.identity, null).name = "near" + i;
+        Do("wait 0.5", "near0 Death", "near2 Death", "move near1 0 0 -24", "move near3 24 0 0", "wait 3");
+        Assert.Equal(100, Get<PlayerHealth>("player").playerHealth);
     }
 
     [Fact]
@@ -172,6 +183,8 @@ public class JobTests : Play
         Assert.Equal(before - 5, health.playerHealth);
         float fill = Get<Image>("healthbar").fillAmount;
         Assert.InRange(fill, (before - 5) / 100f + 0.01f, before / 100f - 0.01f);
+        Do("wait 2");
+        Assert.Equal((before - 5) / 100f, Get<Image>("healthbar").fillAmount, 3);
         while (health.playerHealth > 25) Do("player ReduceHealth");
         Assert.Equal(Color.white, Get<Image>("healthbar").color);
         Do("player ReduceHealth");
@@ -335,6 +348,10 @@ public class JobTests : Play
         Do("move soldier3 0 1.5 10", "gui Shoot", "wait 0.1");
         Assert.All(new[] { "soldier1", "soldier2", "soldier4", "soldier5" }, s => Assert.True(Get<FollowPath>(s).enabled));
         Assert.Equal("RunForwardFastNoGun", Get<Animation>("soldier1").playing);
+        Do("move soldier4 0 1.5 10", "gui Shoot", "wait 0.1");
+        Assert.Null(Obj("soldier4"));
+        Do("move drum 0 1.5 10", "gui Shoot", "gui Shoot", "wait 0.1");
+        Assert.True(Get<AudioSource>("sfx").isPlaying);
     }
 
     [Fact]

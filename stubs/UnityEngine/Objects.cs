@@ -15,6 +15,11 @@ namespace UnityEngine
         public RequireComponent(Type type) { this.type = type; }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Object
     {
         string objName;
@@ -110,8 +115,13 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+        /// <summary>As in Unity, asking a destroyed object for a component throws.</summary>
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(Type type)
+        {
+            if (destroyed) throw new MissingReferenceException(name + " is destroyed");
+            return components.FirstOrDefault(type.IsInstanceOfType);
+        }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
