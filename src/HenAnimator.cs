@@ -6,13 +6,13 @@ using UnityEngine.AI;
 /// </summary>
 public class HenAnimator : MonoBehaviour
 {
-    Animation BullAnim;
+    Animation HenAnim;
     bool onceFlag;
     public bool isDead;
     // Use this for initialization
     void Start()
     {
-        BullAnim = GetComponent<Animation>();
+        HenAnim = GetComponent<Animation>();
         onceFlag = true;
         Walk();
     }
@@ -21,7 +21,7 @@ public class HenAnimator : MonoBehaviour
     {
         if (!isDead)
         {
-            BullAnim.CrossFade("Run");
+            HenAnim.CrossFade("Run");
             CancelInvoke();
 
         }
@@ -31,7 +31,7 @@ public class HenAnimator : MonoBehaviour
     {
         if (!isDead)
         {
-            BullAnim.CrossFade("hen.rig|hen.walk");
+            HenAnim.CrossFade("hen.rig|hen.walk");
             CancelInvoke();
 
         }
@@ -42,14 +42,14 @@ public class HenAnimator : MonoBehaviour
         int randomIdle = Random.Range(1, 3);
         if (randomIdle == 1)
         {
-            BullAnim.CrossFade("loop Idle");
+            HenAnim.CrossFade("loop Idle");
 
             CancelInvoke();
         }
 
         else
         {
-            BullAnim.CrossFade("Fight Idle");
+            HenAnim.CrossFade("Fight Idle");
 
             CancelInvoke();
         }
@@ -66,7 +66,7 @@ public class HenAnimator : MonoBehaviour
 
             gameObject.GetComponent<NavigationScript>().LookAtPlayer();
             gameObject.GetComponent<AudioSource>().Play();
-            BullAnim.CrossFade("Attack");
+            HenAnim.CrossFade("Attack");
             Invoke("ShowBloodScreen", 1f);
 
             Invoke("Attack", 2f);
@@ -94,7 +94,7 @@ public class HenAnimator : MonoBehaviour
         isDead = true;
         GetComponent<MapMarker>().isActive = false;
         GetComponent<NavigationScript>().enabled = false;
-        BullAnim.CrossFade("Death");
+        HenAnim.CrossFade("Death");
         GetComponent<NavMeshAgent>().speed = 0;
         CancelInvoke();
 
