@@ -24,8 +24,8 @@ public class OrcGenerator : MonoBehaviour {
     public int generateLimit;
 
     public int counterSizeinc;
-    Vector3 ElephantOrignalScale;
-    GameObject elephant;
+    Vector3 parentScale;
+    GameObject orc;
     void Awake()
     {
         Instance = this;
@@ -53,29 +53,29 @@ public class OrcGenerator : MonoBehaviour {
         if (this.transform.childCount <= generateLimit)
         {
              counter++;
-             elephant = Instantiate(orcsPoll[Random.Range(0, orcsPoll.Length)], genetationPoint[Random.Range(0, genetationPoint.Length)].transform.position, Quaternion.identity, orcParentObj.transform);
+             orc = Instantiate(orcsPoll[Random.Range(0, orcsPoll.Length)], genetationPoint[Random.Range(0, genetationPoint.Length)].transform.position, Quaternion.identity, orcParentObj.transform);
             // These counts set idle1, the next list sets idle2, and all others set neither flag,
             // which leaves NavigationScript on its walk/run path.
             if(counterSizeinc==2 || counterSizeinc == 5 || counterSizeinc == 8 || counterSizeinc == 11 || counterSizeinc == 14 || counterSizeinc == 20 || counterSizeinc == 24)
             {
-                  ElephantOrignalScale = orcParentObj.transform.localScale;
+                  parentScale = orcParentObj.transform.localScale;
                   // Adds 1.25 to the parent's scale on each axis, so a parent scale of 1 gives
                   // 2.25. The else branch adds 3, giving 4.
-                  elephant.transform.localScale = new Vector3(ElephantOrignalScale.x + .25f + 1f, ElephantOrignalScale.y + .25f + 1f, ElephantOrignalScale.z + .25f + 1f);
-                  elephant.gameObject.GetComponent<NavigationScript>().idle1 = true;
+                  orc.transform.localScale = new Vector3(parentScale.x + .25f + 1f, parentScale.y + .25f + 1f, parentScale.z + .25f + 1f);
+                  orc.gameObject.GetComponent<NavigationScript>().idle1 = true;
 
             }
             else if(counterSizeinc == 1 || counterSizeinc == 6 || counterSizeinc == 9 || counterSizeinc == 13 || counterSizeinc == 16 || counterSizeinc == 18 || counterSizeinc == 22
                     || counterSizeinc == 27 || counterSizeinc == 30 || counterSizeinc == 34 || counterSizeinc == 37 )
             {
-                  ElephantOrignalScale = orcParentObj.transform.localScale;
-                  elephant.transform.localScale = new Vector3(ElephantOrignalScale.x + .25f + 1f, ElephantOrignalScale.y + .25f + 1f, ElephantOrignalScale.z + .25f + 1f);
-                  elephant.gameObject.GetComponent<NavigationScript>().idle2 = true;
+                  parentScale = orcParentObj.transform.localScale;
+                  orc.transform.localScale = new Vector3(parentScale.x + .25f + 1f, parentScale.y + .25f + 1f, parentScale.z + .25f + 1f);
+                  orc.gameObject.GetComponent<NavigationScript>().idle2 = true;
             }
             else
             {
-                  ElephantOrignalScale = orcParentObj.transform.localScale;
-                  elephant.transform.localScale = new Vector3(ElephantOrignalScale.x + 3f, ElephantOrignalScale.y + 3f, ElephantOrignalScale.z + 3f);
+                  parentScale = orcParentObj.transform.localScale;
+                  orc.transform.localScale = new Vector3(parentScale.x + 3f, parentScale.y + 3f, parentScale.z + 3f);
             }
             
            
