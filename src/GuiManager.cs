@@ -100,9 +100,9 @@ public class GuiManager : MonoBehaviour {
         adCounter = 0;
 
         // Read system time
-        string goodtimeString = System.DateTime.Now.ToString();
+        string timeString = System.DateTime.Now.ToString();
 
-        Debug.Log("Time " + goodtimeString);
+        Debug.Log("Time " + timeString);
 
         // The banner and promo icons are handled only when the ad object exists.
         if (Admob_With_Analytics.instance)
