@@ -3,13 +3,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job of the game, through the example's scenes and commands.</summary>
-public class JobTests : Play
+/// <summary>One test for each thing the game does, through the example's scenes and commands.</summary>
+public class GameTests : Play
 {
     static bool Shows(string panel) { return Obj(panel).activeInHierarchy; }
 
     [Fact]
-    public void Job01_main_menu()
+    public void Main_menu()
     {
         Start();
         Assert.True(Shows("mainmenu"));
@@ -37,7 +37,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job02_intro_types_its_texts_then_reloads_the_menu()
+    public void Intro_types_its_texts_then_reloads_the_menu()
     {
         Start();
         var menu = Gui;
@@ -54,7 +54,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job03_level_select_and_the_way_into_the_level()
+    public void Level_select_and_the_way_into_the_level()
     {
         PlayerPrefs.SetInt("unlockedlevel", 1);
         Start();
@@ -81,7 +81,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job04_game_start()
+    public void Game_start()
     {
         PlayerPrefs.SetInt("highscore", 7);
         ToGamePlay();
@@ -94,7 +94,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job05_moving()
+    public void Moving()
     {
         ToGamePlay();
         Do("gui Walk");
@@ -108,7 +108,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job06_shooting_and_zoom()
+    public void Shooting_and_zoom()
     {
         ToGamePlay();
         Do("move drum 0 1.5 10", "gui Shoot");
@@ -128,7 +128,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job07_each_animal_chases_and_attacks_again_and_again()
+    public void Each_animal_chases_and_attacks_again_and_again()
     {
         ToGamePlay();
         var pool = Get<OrcGenerator>("spawner").orcsPoll;
@@ -174,7 +174,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job08_player_health_bar_eases_turns_red_and_ends_the_game()
+    public void Player_health_bar_eases_turns_red_and_ends_the_game()
     {
         ToGamePlay();
         var health = Get<PlayerHealth>("player");
@@ -194,7 +194,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job09_kills_and_a_high_score_that_survives_a_restart()
+    public void Kills_and_a_high_score_that_survives_a_restart()
     {
         ToGamePlay();
         var animal = Animals()[0];
@@ -220,7 +220,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job10_spawner_sizes_modes_limit_and_breakpoint()
+    public void Spawner_sizes_modes_limit_and_breakpoint()
     {
         ToGamePlay();
         var spawner = Get<OrcGenerator>("spawner");
@@ -239,7 +239,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job11_animals_wear_the_gate_down_until_it_falls()
+    public void Animals_wear_the_gate_down_until_it_falls()
     {
         ToGamePlay();
         Do("wait 4");
@@ -260,7 +260,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job12_game_over_level_end_and_the_way_out()
+    public void Game_over_level_end_and_the_way_out()
     {
         ToGamePlay();
         Do("gui OnGameOver", "wait 0.2");
@@ -282,7 +282,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job13_pause_resume_and_focus()
+    public void Pause_resume_and_focus()
     {
         ToGamePlay();
         Do("gui ShowHeadShot", "gui ShowScarOnHit", "gui OnPause");
@@ -300,7 +300,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job14_sound_switches_and_is_remembered()
+    public void Sound_switches_and_is_remembered()
     {
         Start();
         Assert.True(Get<AudioSource>("music").isPlaying);
@@ -324,7 +324,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job15_oil_drum_and_truck()
+    public void Oil_drum_and_truck()
     {
         ToGamePlay();
         Assert.False(Get<FollowPath>("soldier3").enabled);
@@ -355,7 +355,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job16_the_spine_reaching_mission_failed_ends_the_game()
+    public void The_spine_reaching_mission_failed_ends_the_game()
     {
         ToGamePlay();
         Do("move spine 0 0 -10");
@@ -363,7 +363,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job17_effects()
+    public void Effects()
     {
         ToGamePlay();
         Assert.NotEqual(Vector3.zero, Obj("shake").transform.position);
@@ -380,7 +380,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job18_a_click_logs_the_2d_collider_above_it()
+    public void A_click_logs_the_2d_collider_above_it()
     {
         ToGamePlay();
         Printed();
@@ -391,7 +391,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job19_one_analytics_object_sends_a_hit_for_each_panel()
+    public void One_analytics_object_sends_a_hit_for_each_panel()
     {
         Start();
         var analytics = GameObject.FindGameObjectWithTag("analytics");
